@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// Door that slides its model to topPosition when the player presses Space in the trigger, and
+/// slides back down after closeTime.
+/// </summary>
+public class AutoDoorx : MonoBehaviour
+{
+    public Transform doorModel;
+    public GameObject colDoor;
+    public float closeTime;
+    public float topPosition;
+    public float lessPosition;
+    public float openSpeed;
+    private bool shouldOpen;
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Exact float equality works here because MoveTowards lands exactly on the target once
+        // within one step.
+        if (shouldOpen && doorModel.position.y != topPosition)
+        {
+            doorModel.position = Vector3.MoveTowards(doorModel.position, new Vector3(doorModel.position.x, topPosition, doorModel.position.z), openSpeed * Time.deltaTime);
+            if (doorModel.position.y == topPosition)
+            {
+                // The blocking collider is removed only when the door is fully open, and restored
+                // only when it is fully shut.
+                colDoor.SetActive(false);
+                // Runs once, on the frame the door reaches the top, so only one close is scheduled
+                // per opening.
+                Invoke("CloseDoor", closeTime);
+            }
+        }
+        else if (shouldOpen == false && doorModel.position.y != lessPosition)
+        {
+            doorModel.position = Vector3.MoveTowards(doorModel.position, new Vector3(doorModel.position.x, lessPosition, doorModel.position.z), openSpeed * Time.deltaTime);
+            if (doorModel.position.y == lessPosition)
+            {
+                colDoor.SetActive(true);
+            }
+        }
+    }
+    private void OnTriggerStay(Collider other)
+    {
+        // GetKeyDown inside OnTriggerStay can miss presses, because trigger callbacks run on the
+        // physics step, not every frame.
+        if (other.tag == "Player" && Input.GetKeyDown(KeyCode.Space))
+        {
+            AudioController.instance.PlayDoorOpen();
+            shouldOpen = true;
+        }
+    }
+    public void CloseDoor()
+    {
+        AudioController.instance.PlayDoorClose();
+        shouldOpen = false;
+    }
+}

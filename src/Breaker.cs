@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Breakable sphere; destroying it sets the static BOOM flag that the score screen reads.
+/// </summary>
+public class Breaker : MonoBehaviour
+{
+    public float destroytime;
+    public Animator anim;
+    public int hp;
+
+    public GameObject goScore;
+    /// <summary>
+    /// Static and never reset here, so once set it stays true for later scenes and affects the
+    /// result on the score screen.
+    /// </summary>
+    public static bool BOOM;
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+       
+    }
+
+    public void Destory(int damageAmount)
+    {
+        hp -= damageAmount;
+        if(hp <= 0)
+        {
+            anim.SetTrigger("destroy");
+            BOOM = true;
+            Instantiate(goScore,this.transform.position,this.transform.rotation);
+            // The delay lets the destroy animation play before the object is removed.
+            Destroy(gameObject,destroytime);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Same delayed strike as the other SA scripts, with a debug line drawn.
+/// </summary>
+public class CrabSA : MonoBehaviour
+{
+    public float attacktime =0.8f;
+    float intime = 0.5f;
+    public float range;
+    Vector3 direction;
+    bool shouldSA;
+    public int damageAmount = 10;
+    
+    private void OnTriggerStay(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            intime -= Time.deltaTime;
+            if (intime <= 0 && !shouldSA)
+            {
+                shouldSA = true;
+                direction = DOOMoperate.instans.transform.position - transform.position;
+                direction.Normalize();
+                Invoke("NowSA", attacktime);
+            }
+        }
+    }
+    public void NowSA()
+    {
+        Ray rey = new Ray(transform.position, direction);
+        // DrawLine takes an end point, so direction * range is drawn from the world origin, not
+        // from this object.
+        Debug.DrawLine(transform.position, direction * range, Color.red);
+        
+        RaycastHit hit;
+        if (Physics.Raycast(rey, out hit, range))
+        {
+            if (hit.transform.tag == "Player")
+            {
+                DOOMoperate.instans.TakeDamage(damageAmount);
+            }
+            // Reset only on a ray hit; a miss keeps shouldSA true and no further strikes are
+            // scheduled.
+            intime = 0.5f;
+            shouldSA = false;
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Delayed melee strike on the player after 0.5 seconds of overlap.
+/// </summary>
+public class RabbitSA : MonoBehaviour
+{
+    public float attacktime =0.8f;
+    float intime = 0.5f;
+    public float range;
+    Vector3 direction;
+    bool shouldSA;
+    public int damageAmount = 10;
+    
+    private void OnTriggerStay(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            // Only time spent inside the trigger counts down; leaving pauses but does not reset
+            // it.
+            intime -= Time.deltaTime;
+            if (intime <= 0 && !shouldSA)
+            {
+                shouldSA = true;
+                direction = DOOMoperate.instans.transform.position - transform.position;
+                direction.Normalize();
+                Invoke("NowSA", attacktime);
+            }
+        }
+    }
+    public void NowSA()
+    {
+        Ray rey = new Ray(transform.position, direction);
+        Debug.DrawLine(transform.position, direction * range, Color.red);
+        
+        RaycastHit hit;
+        // A miss leaves shouldSA true, so no new strike is scheduled afterwards.
+        if (Physics.Raycast(rey, out hit, range))
+        {
+            if (hit.transform.tag == "Player")
+            {
+                DOOMoperate.instans.TakeDamage(damageAmount);
+            }
+            intime = 0.5f;
+            shouldSA = false;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets search to 1 when the player is seen and the parent enemy has not yet discovered them.
+/// </summary>
+public class searchplayer : MonoBehaviour
+{
+    public int search = 0;
+    private GameObject enemy;
+    private EnemyInf enemyact;
+
+    void Start()
+    {
+        enemyact = GetComponentInParent<EnemyInf>();
+    }
+
+    void searchsomething(Collider coll)
+    {
+        // Compares against the lowercase tag "player"; tags are case sensitive.
+        if (coll.tag == ("player") && enemyact.discovery == false)
+        {
+            search = 1;
+        }
+    }
+}
