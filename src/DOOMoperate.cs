@@ -467,16 +467,15 @@ public class DOOMoperate : MonoBehaviour
             }
         }
         armor_Text.text = armor.ToString() + "%";
-        health_Text.text = hp.ToString() + "%";
         AudioController.instance.PlayDamage();
-        // hp is clamped to 0 only after the text is shown, so the display can read a negative
-        // value once.
+        // hp is clamped to 0 before the text is shown, so the display never reads negative.
         if (hp <= 0)
         {
             deadscreen.SetActive(true);
             hasDied = true;
             hp = 0;
         }
+        health_Text.text = hp.ToString() + "%";
         // Only hits of 20 or more flash the damage overlay.
         if (damageAmount >= 20)
         {

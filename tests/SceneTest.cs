@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -51,6 +52,27 @@ public abstract class SceneTest
         EventSystem.Pending = () => Scenes.Controls[control].Press(value);
         Frames(1);
     }
+
+    /// <summary>
+    /// An enemy or target of script T on a tagged 1×2×1 body: its Rigidbody, Animator and Transform
+    /// fields get its own, and each GameObject field a prefab named after the field.
+    /// </summary>
+    protected static T Enemy<T>(string tag, Vector3 at) where T : MonoBehaviour, new()
+    {
+        var go = Scenes.Make(typeof(T).Name, at, tag);
+        Scenes.Box(go, new Vector3(1, 2, 1));
+        var enemy = go.AddComponent<T>();
+        foreach (var field in typeof(T).GetFields())
+            if (field.FieldType == typeof(GameObject)) field.SetValue(enemy, Scenes.Effect(field.Name, 5f));
+            else if (field.FieldType == typeof(Rigidbody)) field.SetValue(enemy, go.AddComponent<Rigidbody>());
+            else if (field.FieldType == typeof(Animator)) field.SetValue(enemy, go.AddComponent<Animator>());
+            else if (field.FieldType == typeof(Transform)) field.SetValue(enemy, go.transform);
+        return enemy;
+    }
+
+    /// <summary>The live copies that Instantiate made of the prefab with this name.</summary>
+    protected static GameObject[] Spawned(string prefab)
+        => UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(o => o.name == prefab + "(Clone)").ToArray();
 
     protected static string Output(Action act)
     {

@@ -14,6 +14,13 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => (T)(Object)Host.Copy((GameObject)(Object)original, position, rotation);
 
+        /// <summary>False once the object has been destroyed, as Unity's.</summary>
+        public static implicit operator bool(Object exists) => exists != null && !exists.destroyed;
+
+        /// <summary>The components of type T on the scene's active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component
+            => Host.objects.Where(o => o.live && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+
         /// <summary>Takes effect at the end of the frame, or t seconds of scaled time later.</summary>
         public static void Destroy(Object obj, float t = 0f) => Host.DestroyLater(obj, t);
 
