@@ -33,16 +33,15 @@ public class BossSA : MonoBehaviour
     {
         
         RaycastHit hit;
-        // The timer and flag reset only when the ray hits something, so a miss into empty space
-        // leaves the attack locked.
         if (Physics.Raycast(new Ray(transform.position, direction), out hit, range))
         {
             if (hit.transform.tag == "Player")
             {
                 DOOMoperate.instans.TakeDamage(damageAmount);
             }
-            intime = 0.5f;
-            shouldSA = false;
         }
+        // Cooldown and flag reset after every strike, hit or miss.
+        intime = 0.5f;
+        shouldSA = false;
     }
 }

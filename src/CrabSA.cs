@@ -41,10 +41,9 @@ public class CrabSA : MonoBehaviour
             {
                 DOOMoperate.instans.TakeDamage(damageAmount);
             }
-            // Reset only on a ray hit; a miss keeps shouldSA true and no further strikes are
-            // scheduled.
-            intime = 0.5f;
-            shouldSA = false;
         }
+        // Cooldown and flag reset after every strike, hit or miss.
+        intime = 0.5f;
+        shouldSA = false;
     }
 }

@@ -16,10 +16,6 @@ public class EnemyBullet : MonoBehaviour
         // The 0.3 lift aims slightly above the player's pivot.
         direction = DOOMoperate.instans.transform.position - transform.position +new Vector3 (0,0.3f,0);
         direction.Normalize();
-
-        // Speed is applied here and again in Update, so the actual speed is bulletSpeed squared,
-        // e.g. 5 gives 25.
-        direction *= bulletSpeed;
     }
 
     void Update()

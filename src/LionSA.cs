@@ -41,9 +41,9 @@ public class LionSA : MonoBehaviour
             {
                 DOOMoperate.instans.TakeDamage(damageAmount);
             }
-            // Cooldown and flag reset only on a ray hit of any collider.
-            intime = 0.5f;
-            shouldSA = false;
         }
+        // Cooldown and flag reset after every strike, hit or miss.
+        intime = 0.5f;
+        shouldSA = false;
     }
 }

@@ -35,15 +35,15 @@ public class RabbitSA : MonoBehaviour
         Debug.DrawLine(transform.position, direction * range, Color.red);
         
         RaycastHit hit;
-        // A miss leaves shouldSA true, so no new strike is scheduled afterwards.
         if (Physics.Raycast(rey, out hit, range))
         {
             if (hit.transform.tag == "Player")
             {
                 DOOMoperate.instans.TakeDamage(damageAmount);
             }
-            intime = 0.5f;
-            shouldSA = false;
         }
+        // Cooldown and flag reset after every strike, hit or miss.
+        intime = 0.5f;
+        shouldSA = false;
     }
 }

@@ -135,8 +135,7 @@ public class PlayerTests : SceneTest
     public void AHitHandsTheDamageToTheComponentThatTheTagNames(string tag, Type script, string health)
     {
         Player();
-        var target = (Component)typeof(SceneTest).GetMethod("Enemy", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
-            .MakeGenericMethod(script).Invoke(null, new object[] { tag, new Vector3(0, tag == "SecondBoss" ? -7 : 0, 5) });
+        Component target = Enemy(script, tag, new Vector3(0, tag == "SecondBoss" ? -7 : 0, 5));
         var field = script.GetField(health);
         field.SetValue(target, 10);
         Frames(120);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -69,6 +70,10 @@ public abstract class SceneTest
             else if (field.FieldType == typeof(Transform)) field.SetValue(enemy, go.transform);
         return enemy;
     }
+
+    protected static dynamic Enemy(Type script, string tag, Vector3 at)
+        => typeof(SceneTest).GetMethods(BindingFlags.Static | BindingFlags.NonPublic).Single(m => m.Name == nameof(Enemy) && m.IsGenericMethod)
+            .MakeGenericMethod(script).Invoke(null, new object[] { tag, at });
 
     /// <summary>The live copies that Instantiate made of the prefab with this name.</summary>
     protected static GameObject[] Spawned(string prefab)
