@@ -11,8 +11,8 @@ public class Breaker : MonoBehaviour
 
     public GameObject goScore;
     /// <summary>
-    /// Static and never reset here, so once set it stays true for later scenes and affects the
-    /// result on the score screen.
+    /// Static, so once set it stays true for later scenes and the score screen, until Title.Start
+    /// clears it for a new game.
     /// </summary>
     public static bool BOOM;
     // Start is called before the first frame update

@@ -18,6 +18,7 @@ public class ReloadScene : MonoBehaviour
     {
         // Restores values saved in the temp fields so a retry starts from the stage's saved state.
         DOOMoperate.hp = DOOMoperate.tempHp;
+        DOOMoperate.armor = DOOMoperate.tempArmor;
         DOOMoperate.handAmmo = DOOMoperate.tempHandAmmo;
         DOOMoperate.bigAmmo = DOOMoperate.tempBigAmmo;
         StageLooker.death++;

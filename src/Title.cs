@@ -10,6 +10,7 @@ public class Title : MonoBehaviour
         StageLooker.death = 0;
         TimeManager.seconds = 0;
         TimeManager.minute = 0;
+        Breaker.BOOM = false;
     }
 
     // Update is called once per frame

@@ -4,12 +4,6 @@ using Xunit;
 
 public class PlayerTests : SceneTest
 {
-    static void Look(float mouseX, float mouseY)
-    {
-        Host.Hold(new string[0], mouseX, mouseY);
-        Host.Frame(1f / 60f);
-    }
-
     [Fact]
     public void MouseTurnsThePlayerBySensitivityAndPitchIsHeldTo65()
     {

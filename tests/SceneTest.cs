@@ -33,6 +33,12 @@ public abstract class SceneTest
         }
     }
 
+    protected static void Look(float mouseX, float mouseY)
+    {
+        Host.Hold(new string[0], mouseX, mouseY);
+        Host.Frame(1f / 60f);
+    }
+
     /// <summary>The player at the origin facing +z, with the scene's AudioController, as the start builds them.</summary>
     protected static DOOMoperate Player()
     {

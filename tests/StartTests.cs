@@ -9,10 +9,10 @@ public class StartTests : SceneTest
     [Fact]
     public void TitleResetsTheRunAndStartLoadsTheFirstStageOnce()
     {
-        (StageLooker.kill, StageLooker.death, TimeManager.minute, TimeManager.seconds) = (4, 2, 3, 9f);
+        (StageLooker.kill, StageLooker.death, TimeManager.minute, TimeManager.seconds, Breaker.BOOM) = (4, 2, 3, 9f, true);
         Load("title");
         Frames(1);
-        Assert.Equal((0, 0, 0, 0f), (StageLooker.kill, StageLooker.death, TimeManager.minute, TimeManager.seconds));
+        Assert.Equal((0, 0, 0, 0f, false), (StageLooker.kill, StageLooker.death, TimeManager.minute, TimeManager.seconds, Breaker.BOOM));
         var audio = AudioController.instance;
         var loads = 0;
         Action<Scene> counted = _ => loads++;
