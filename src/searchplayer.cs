@@ -14,10 +14,10 @@ public class searchplayer : MonoBehaviour
         enemyact = GetComponentInParent<EnemyInf>();
     }
 
-    void searchsomething(Collider coll)
+    void OnTriggerStay(Collider coll)
     {
-        // Compares against the lowercase tag "player"; tags are case sensitive.
-        if (coll.tag == ("player") && enemyact.discovery == false)
+        // Tags are case sensitive: the player is tagged "Player".
+        if (coll.tag == ("Player") && enemyact.discovery == false)
         {
             search = 1;
         }
