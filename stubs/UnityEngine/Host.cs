@@ -73,7 +73,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Running() => objects.ToList()
             .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList())
-            .Where(b => !b.destroyed && b.enabled && b.gameObject.live && b.gameObject.activeInHierarchy);
+            .Where(b => b.enabled && b.live);
 
         /// <summary>A load asked for during a frame happens at its end; one asked for between frames, at once.</summary>
         internal static void LoadScene(string name)
@@ -102,7 +102,7 @@ namespace UnityEngine
 
         static void Start(MonoBehaviour b)
         {
-            if (b.started || b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy) return;
+            if (b.started) return;
             b.started = true;
             Send(b, "Start");
         }

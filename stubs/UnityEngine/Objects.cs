@@ -75,6 +75,8 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
+        /// <summary>In the scene, not destroyed, and on an object active in its hierarchy.</summary>
+        internal bool live => !destroyed && gameObject.live && gameObject.activeInHierarchy;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 

@@ -23,7 +23,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        internal bool live => !destroyed && gameObject.live && gameObject.activeInHierarchy;
     }
 
     /// <summary>An axis-aligned box of the given size around its object's position.</summary>
@@ -46,9 +45,8 @@ namespace UnityEngine
         /// <summary>Moves the bodies, then sends OnTriggerEnter and OnTriggerStay to each trigger's object.</summary>
         internal static void Step()
         {
-            foreach (var body in Host.objects.SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+            foreach (var body in Host.objects.SelectMany(o => o.components.OfType<Rigidbody>()).Where(b => b.live).ToList())
             {
-                if (body.destroyed || !body.gameObject.live || !body.gameObject.activeInHierarchy) continue;
                 body.velocity = (body.velocity + body.impulse) / (1f + body.drag * Time.deltaTime);
                 body.impulse = Vector3.zero;
                 body.transform.position += body.velocity * Time.deltaTime;
