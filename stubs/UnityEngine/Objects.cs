@@ -19,7 +19,7 @@ namespace UnityEngine
 
         /// <summary>The components of type T on the scene's active objects.</summary>
         public static T[] FindObjectsOfType<T>() where T : Component
-            => Host.objects.Where(o => o.live && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+            => Host.objects.SelectMany(o => o.components.OfType<T>()).Where(c => c.live).ToArray();
 
         /// <summary>Takes effect at the end of the frame, or t seconds of scaled time later.</summary>
         public static void Destroy(Object obj, float t = 0f) => Host.DestroyLater(obj, t);

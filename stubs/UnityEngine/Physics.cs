@@ -37,21 +37,18 @@ namespace UnityEngine
     {
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-        static List<BoxCollider> Colliders()
-            => Host.objects.SelectMany(o => o.components.OfType<BoxCollider>()).Where(c => c.live).ToList();
-
         internal static void Reset() => touching.Clear();
 
         /// <summary>Moves the bodies, then sends OnTriggerEnter and OnTriggerStay to each trigger's object.</summary>
         internal static void Step()
         {
-            foreach (var body in Host.objects.SelectMany(o => o.components.OfType<Rigidbody>()).Where(b => b.live).ToList())
+            foreach (var body in Object.FindObjectsOfType<Rigidbody>())
             {
                 body.velocity = (body.velocity + body.impulse) / (1f + body.drag * Time.deltaTime);
                 body.impulse = Vector3.zero;
                 body.transform.position += body.velocity * Time.deltaTime;
             }
-            var colliders = Colliders();
+            var colliders = Object.FindObjectsOfType<BoxCollider>();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
             foreach (var trigger in colliders.Where(c => c.isTrigger))
                 foreach (var other in colliders)
@@ -78,7 +75,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             var best = maxDistance;
-            foreach (var box in Colliders())
+            foreach (var box in Object.FindObjectsOfType<BoxCollider>())
             {
                 float near = 0f, far = float.PositiveInfinity;
                 var inside = true;
