@@ -34,8 +34,11 @@ public static class Program
             {
                 var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
                 var times = 1;
-                if (words.Count > 0 && int.TryParse(words[0], out times)) words.RemoveAt(0);
-                else times = 1;
+                if (words.Count > 0 && int.TryParse(words[0], out var count))
+                {
+                    times = count;
+                    words.RemoveAt(0);
+                }
                 if (!Read(words, out var held, out var mouse, out var press)) continue;
                 for (var i = 0; i < times && !quit; i++)
                 {
