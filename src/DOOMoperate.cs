@@ -52,6 +52,7 @@ public class DOOMoperate : MonoBehaviour
     private float increase_x;
     private float increase_y;
     private float nowspeed;
+    private float nowspeed_y;
 
     public Camera viewCam;
 
@@ -148,9 +149,9 @@ public class DOOMoperate : MonoBehaviour
             // about X.
             increase_y -= Input.GetAxis("Mouse Y") * sensitivity_y;
             increase_y = Mathf.Clamp(increase_y, -updown, updown);
-            // Both axes share one nowspeed velocity, so smoothing on one axis affects the other.
+            // Each axis keeps its own smoothing velocity.
             now_x = Mathf.SmoothDamp(now_x, increase_x, ref nowspeed, delay);
-            now_y = Mathf.SmoothDamp(now_y, increase_y, ref nowspeed, delay);
+            now_y = Mathf.SmoothDamp(now_y, increase_y, ref nowspeed_y, delay);
             transform.rotation = Quaternion.Euler(now_y, now_x, 0f);//マウス
 
             // Sprint adds 3 on key down and removes it on key up; a missed event, such as

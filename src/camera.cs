@@ -18,6 +18,7 @@ public class camera : MonoBehaviour
     float increase_x;
     float increase_y;
     float nowspeed;
+    float nowspeed_y;
 
     // Update is called once per frame
     void Update()
@@ -27,8 +28,8 @@ public class camera : MonoBehaviour
         increase_y = Mathf.Clamp(increase_y -= Input.GetAxis("Mouse Y") * sensitivity_y, -updown, updown);
 
         now_x = Mathf.SmoothDamp(now_x, increase_x, ref nowspeed, delay);
-        // Both axes share nowspeed, so the smoothing of one affects the other.
-        now_y = Mathf.SmoothDamp(now_y, increase_y, ref nowspeed, delay);
+        // Each axis keeps its own smoothing velocity.
+        now_y = Mathf.SmoothDamp(now_y, increase_y, ref nowspeed_y, delay);
         transform.rotation = Quaternion.Euler(now_y, now_x, 0);
     }
 }

@@ -13,6 +13,9 @@ public class EarlyTests : SceneTest
         Assert.Equal(1f, eye.transform.forward.x, 3);
         Look(0f, -200f);
         Assert.Equal(-0.9063f, eye.transform.forward.y, 3);
+        eye.delay = 0.1f;
+        Look(90f, 0f);
+        Assert.Equal(-0.9063f, eye.transform.forward.y, 3);
         var walker = Scenes.Make("Walker").AddComponent<operate>();
         walker.speed = 0.5f;
         Frames(2, "w");

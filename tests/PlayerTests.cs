@@ -13,6 +13,9 @@ public class PlayerTests : SceneTest
         Assert.Equal(1f, player.transform.forward.x, 3);
         Look(0f, 200f);
         Assert.Equal((float)Math.Sin(65 * Math.PI / 180), player.transform.forward.y, 3);
+        player.delay = 0.1f;
+        Look(90f, 0f);
+        Assert.Equal((float)Math.Sin(65 * Math.PI / 180), player.transform.forward.y, 3);
     }
 
     [Fact]
