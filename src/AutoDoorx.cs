@@ -13,6 +13,7 @@ public class AutoDoorx : MonoBehaviour
     public float lessPosition;
     public float openSpeed;
     private bool shouldOpen;
+    private bool playerInside;
     // Start is called before the first frame update
     void Start()
     {
@@ -22,6 +23,13 @@ public class AutoDoorx : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Space is read here, every frame, because trigger callbacks run on the physics step and
+        // could miss a press; they only keep track of whether the player is inside.
+        if (playerInside && Input.GetKeyDown(KeyCode.Space))
+        {
+            AudioController.instance.PlayDoorOpen();
+            shouldOpen = true;
+        }
         // Exact float equality works here because MoveTowards lands exactly on the target once
         // within one step.
         if (shouldOpen && doorModel.position.y != topPosition)
@@ -48,12 +56,16 @@ public class AutoDoorx : MonoBehaviour
     }
     private void OnTriggerStay(Collider other)
     {
-        // GetKeyDown inside OnTriggerStay can miss presses, because trigger callbacks run on the
-        // physics step, not every frame.
-        if (other.tag == "Player" && Input.GetKeyDown(KeyCode.Space))
+        if (other.tag == "Player")
         {
-            AudioController.instance.PlayDoorOpen();
-            shouldOpen = true;
+            playerInside = true;
+        }
+    }
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            playerInside = false;
         }
     }
     public void CloseDoor()

@@ -158,6 +158,9 @@ public class StageTests : SceneTest
         Assert.False(door.colDoor.activeSelf);
         Frames(62);
         Assert.Equal((1f, true), (door.doorModel.position.y, door.colDoor.activeSelf));
+        Frames(1);
+        Frames(9, "space");
+        Assert.Equal(1f, door.doorModel.position.y);
     }
 
     [Fact]

@@ -39,7 +39,7 @@ namespace UnityEngine
 
         internal static void Reset() => touching.Clear();
 
-        /// <summary>Moves the bodies, then sends OnTriggerEnter and OnTriggerStay to each trigger's object.</summary>
+        /// <summary>Moves the bodies, then sends OnTriggerEnter, OnTriggerStay and OnTriggerExit to each trigger's object.</summary>
         internal static void Step()
         {
             foreach (var body in Object.FindObjectsOfType<Rigidbody>())
@@ -58,6 +58,8 @@ namespace UnityEngine
                 if (!touching.Contains((trigger, other)) && trigger.live) Host.SendAll(trigger.gameObject, "OnTriggerEnter", other);
                 if (trigger.live) Host.SendAll(trigger.gameObject, "OnTriggerStay", other);
             }
+            foreach (var (trigger, other) in touching.Except(now))
+                if (trigger.live && other.live) Host.SendAll(trigger.gameObject, "OnTriggerExit", other);
             touching = now;
         }
 
