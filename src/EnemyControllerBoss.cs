@@ -27,8 +27,11 @@ public class EnemyControllerBoss : MonoBehaviour
         {
           
             Vector3 playerDirection = DOOMoperate.instans.transform.position - transform.position;
-            // No else branch, so velocity persists after the player leaves range.
             TheRB.velocity = playerDirection.normalized * moveSpeed;
+        }
+        else
+        {
+            TheRB.velocity = Vector2.zero;
         }
     }
 

@@ -16,14 +16,14 @@ public class EnemyTests : SceneTest
     }
 
     [Theory]
-    [InlineData(typeof(RabbitOpe), true)]
-    [InlineData(typeof(CrabOpe), true)]
-    [InlineData(typeof(LamaOpe), true)]
-    [InlineData(typeof(EnemyController), true)]
-    [InlineData(typeof(SecondBoss), true)]
-    [InlineData(typeof(Enemy_LastBoss), true)]
-    [InlineData(typeof(EnemyControllerBoss), false)]
-    public void EnemiesChaseThePlayerWithinRange(Type script, bool stopsOutside)
+    [InlineData(typeof(RabbitOpe))]
+    [InlineData(typeof(CrabOpe))]
+    [InlineData(typeof(LamaOpe))]
+    [InlineData(typeof(EnemyController))]
+    [InlineData(typeof(SecondBoss))]
+    [InlineData(typeof(Enemy_LastBoss))]
+    [InlineData(typeof(EnemyControllerBoss))]
+    public void EnemiesChaseThePlayerWithinRange(Type script)
     {
         Player();
         var enemy = Placed(script, new Vector3(6, 0, 0));
@@ -32,7 +32,7 @@ public class EnemyTests : SceneTest
         Assert.Equal(-2f, ((Vector3)enemy.TheRB.velocity).x, 4);
         enemy.transform.position = new Vector3(30, 0, 0);
         Frames(2);
-        Assert.Equal(stopsOutside ? 0f : -2f, ((Vector3)enemy.TheRB.velocity).x, 4);
+        Assert.Equal(0f, ((Vector3)enemy.TheRB.velocity).x, 4);
     }
 
     [Theory]
