@@ -29,7 +29,8 @@ public class Breaker : MonoBehaviour
     public void Destory(int damageAmount)
     {
         hp -= damageAmount;
-        if(hp <= 0)
+        // Only the hit that takes hp to 0 breaks it; later hits during destroytime do nothing.
+        if(hp <= 0 && hp + damageAmount > 0)
         {
             anim.SetTrigger("destroy");
             BOOM = true;
