@@ -40,6 +40,7 @@ public class DOOMoperate : MonoBehaviour
     /// </summary>
     private int count;
     private Vector2 move;
+    private bool sprinting;
 
     public Rigidbody theRB;
 
@@ -154,14 +155,16 @@ public class DOOMoperate : MonoBehaviour
             now_y = Mathf.SmoothDamp(now_y, increase_y, ref nowspeed_y, delay);
             transform.rotation = Quaternion.Euler(now_y, now_x, 0f);//マウス
 
-            // Sprint adds 3 on key down and removes it on key up; a missed event, such as
-            // releasing the key while paused, leaves runspeed off by 3.
-            if (Input.GetKeyDown("left shift"))
+            // Sprint adds 3 while the key is held and removes it once it is not, so a release
+            // while paused is still taken back.
+            if (Input.GetKey("left shift") && !sprinting)
             {
+                sprinting = true;
                 runspeed += 3f;
             }
-            else if (Input.GetKeyUp("left shift"))
+            else if (!Input.GetKey("left shift") && sprinting)
             {
+                sprinting = false;
                 runspeed -= 3f;
                 count = 0;
                 // Cancels the pending step sound and resets count, so a new step can be queued on

@@ -32,6 +32,12 @@ public class PlayerTests : SceneTest
         Assert.True(AudioController.instance.step.isPlaying);
         Frames(1, "w");
         Assert.Equal(4f, player.runspeed);
+        Frames(1, "left shift");
+        TimeStoper.hasPoue = true;
+        Frames(1);
+        TimeStoper.hasPoue = false;
+        Frames(1);
+        Assert.Equal(4f, player.runspeed);
     }
 
     [Fact]
