@@ -204,7 +204,7 @@ namespace UnityEngine
 
     public enum KeyCode { Space, Escape, Mouse0 }
 
-    /// <summary>What the host says is held this frame; Down and Up come from the change since the last frame.</summary>
+    /// <summary>What the host says is held this frame; Down comes from the change since the last frame.</summary>
     public static class Input
     {
         static HashSet<string> held = new HashSet<string>(), before = new HashSet<string>();
@@ -232,7 +232,6 @@ namespace UnityEngine
 
         public static bool GetKey(string name) => held.Contains(name);
         public static bool GetKeyDown(string name) => held.Contains(name) && !before.Contains(name);
-        public static bool GetKeyUp(string name) => !held.Contains(name) && before.Contains(name);
         public static bool GetKey(KeyCode key) => GetKey(Name(key));
         public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
         public static bool GetMouseButton(int button) => GetKey("mouse " + button);
