@@ -25,7 +25,7 @@ public class camera : MonoBehaviour
     {
         increase_x += Input.GetAxis("Mouse X") * sensitivity_x;
         // Pitch is subtracted so moving the mouse up looks up, then clamped.
-        increase_y = Mathf.Clamp(increase_y -= Input.GetAxis("Mouse Y") * sensitivity_y, -updown, updown);
+        increase_y = Mathf.Clamp(increase_y - Input.GetAxis("Mouse Y") * sensitivity_y, -updown, updown);
 
         now_x = Mathf.SmoothDamp(now_x, increase_x, ref nowspeed, delay);
         // Each axis keeps its own smoothing velocity.
