@@ -29,13 +29,12 @@ public class CrabSA : MonoBehaviour
     }
     public void NowSA()
     {
-        Ray rey = new Ray(transform.position, direction);
         // DrawLine takes an end point, so direction * range is drawn from the world origin, not
         // from this object.
         Debug.DrawLine(transform.position, direction * range, Color.red);
         
         RaycastHit hit;
-        if (Physics.Raycast(rey, out hit, range))
+        if (Physics.Raycast(new Ray(transform.position, direction), out hit, range))
         {
             if (hit.transform.tag == "Player")
             {

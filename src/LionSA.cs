@@ -29,13 +29,12 @@ public class LionSA : MonoBehaviour
     }
     public void NowSA()
     {
-        Ray rey = new Ray(transform.position, direction);
         // The end point is direction * range from the world origin, so the debug line may not
         // start here.
         Debug.DrawLine(transform.position, direction * range, Color.red);
         
         RaycastHit hit;
-        if (Physics.Raycast(rey, out hit, range))
+        if (Physics.Raycast(new Ray(transform.position, direction), out hit, range))
         {
             if (hit.transform.tag == "Player")
             {

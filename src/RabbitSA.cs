@@ -31,11 +31,10 @@ public class RabbitSA : MonoBehaviour
     }
     public void NowSA()
     {
-        Ray rey = new Ray(transform.position, direction);
         Debug.DrawLine(transform.position, direction * range, Color.red);
         
         RaycastHit hit;
-        if (Physics.Raycast(rey, out hit, range))
+        if (Physics.Raycast(new Ray(transform.position, direction), out hit, range))
         {
             if (hit.transform.tag == "Player")
             {
