@@ -20,7 +20,8 @@ public class Switch : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        // Holding Space is enough here (GetKey), unlike the doors, which need a fresh press.
+        // Holding Space is enough here (GetKey), unlike AutoDoorx and STAGEs, which need a fresh
+        // press.
         if (other.tag == "Player" && Input.GetKey(KeyCode.Space) && !count)
         {
             Debug.Log("tap");
